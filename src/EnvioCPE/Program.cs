@@ -75,7 +75,7 @@ namespace EnvioCPE {
             lsnombreFile = nombreFile;
         }
         public byte[] SendBill(byte[] XmlEnvio){
-            WsFacturas.statusResponse rspta = new WsFacturas.statusResponse();
+            WsPer_Ret.statusResponse rspta = new WsPer_Ret.statusResponse();
             System.Net.ServicePointManager.UseNagleAlgorithm = true;
             System.Net.ServicePointManager.Expect100Continue = false;
             System.Net.ServicePointManager.CheckCertificateRevocationList = true;
@@ -88,9 +88,9 @@ namespace EnvioCPE {
             bind.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
             bind.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
             var endpoint = new EndpointAddress(lsSunatUrl.Trim());
-            EnvioCPE.WsFacturas.billServiceClient client = null;
+            EnvioCPE.WsPer_Ret.billServiceClient client = null;
 
-            client = new EnvioCPE.WsFacturas.billServiceClient(bind, endpoint);
+            client = new EnvioCPE.WsPer_Ret.billServiceClient(bind, endpoint);
             client.ClientCredentials.UserName.UserName = lsUsuarioSunat.Trim();
             client.ClientCredentials.UserName.Password = lsPasswordSunat;
 

@@ -5,15 +5,6 @@ namespace EnvioCPE.WsPer_Ret{
         public billServiceClient() {
         }
 
-        public billServiceClient(string endpointConfigurationName) : base(endpointConfigurationName) {
-        }
-
-        public billServiceClient(string endpointConfigurationName, string remoteAddress) : base(endpointConfigurationName, remoteAddress) {
-        }
-
-        public billServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : base(endpointConfigurationName, remoteAddress) {
-        }
-
         public billServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : base(binding, remoteAddress) {
         }
 
