@@ -40,7 +40,7 @@ namespace EnvioCPE {
                     }
                     Console.WriteLine("Codigo : ---> " + codigo);
                     Console.WriteLine("Mensaje ---> " + mensaje);
-                    File.WriteAllBytes(string.Format("{0}\\R-{1}.xml",rutaDestinoCDR,NombreEnvio), UplxXmlData);
+                    File.WriteAllBytes(Path.Combine(rutaDestinoCDR, string.Format("R-{0}.xml",NombreEnvio)), UplxXmlData);
                 }
                 catch(FaultException<string> ex){
                     Console.WriteLine("FaultException: " + ex.GetType().Name + " - " + ex.Message);
