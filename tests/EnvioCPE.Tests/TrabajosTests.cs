@@ -57,7 +57,7 @@ namespace EnvioCPE.Tests {
         static byte[] Documento(string raiz, string id) => Encoding.UTF8.GetBytes(
             $"<{raiz} xmlns=\"urn:oasis:names:specification:ubl:schema:xsd:{raiz}-2\" xmlns:cbc=\"urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2\"><cbc:ID>{id}</cbc:ID></{raiz}>");
 
-        static string Main(params string[] args) {
+        static string EjecutarMain(params string[] args) {
             var salida = new StringWriter();
             var antes = Console.Out;
             Console.SetOut(salida);
@@ -72,12 +72,12 @@ namespace EnvioCPE.Tests {
         string EnviarFactura(string url, string clave) {
             var xml = Path.Combine(carpeta, "20100066603-01-F001-1.xml");
             File.WriteAllBytes(xml, Documento("Invoice", "F001-1"));
-            return Main(xml, "20100066603-01-F001-1", url, Servidor.Usuario, clave, carpeta);
+            return EjecutarMain(xml, "20100066603-01-F001-1", url, Servidor.Usuario, clave, carpeta);
         }
 
         [Fact]
         public void ConMenosDeSeisArgumentosMuestraElUso() {
-            Assert.Contains("Ingrese : [RutaXML] [NombreEnvio] [URL Envio] [usuario] [passWord] [RutaCDR]", Main("a.xml", "b"));
+            Assert.Contains("Ingrese : [RutaXML] [NombreEnvio] [URL Envio] [usuario] [passWord] [RutaCDR]", EjecutarMain("a.xml", "b"));
         }
 
         [Fact]
