@@ -20,13 +20,13 @@ namespace EnvioCPE {
                 string codigo = "";
 
                 var contentFactura = System.IO.File.ReadAllBytes(RutaXmlFacturacion);
-                byte[] UplxXmlData = null;
+                byte[] CdrXmlData = null;
                 var oServicio = new ProxyOSE(sunatUrl,usuario, pass, NombreEnvio);
                 byte[] applicationBytes = null;
                 try{
                     applicationBytes = oServicio.SendBill(contentFactura);
-                    UplxXmlData = Util.Descomprimir(applicationBytes);
-                    using (MemoryStream stream = new MemoryStream(UplxXmlData)){
+                    CdrXmlData = Util.Descomprimir(applicationBytes);
+                    using (MemoryStream stream = new MemoryStream(CdrXmlData)){
                         System.Xml.XmlDocument doc = new System.Xml.XmlDocument();doc.Load(stream);
                         System.Xml.XmlNamespaceManager nsmgr = new System.Xml.XmlNamespaceManager(doc.NameTable);
                         nsmgr.AddNamespace("ar", "urn:oasis:names:specification:ubl:schema:xsd:ApplicationResponse-2");
@@ -40,7 +40,7 @@ namespace EnvioCPE {
                     }
                     Console.WriteLine("Codigo : ---> " + codigo);
                     Console.WriteLine("Mensaje ---> " + mensaje);
-                    File.WriteAllBytes(Path.Combine(rutaDestinoCDR, string.Format("R-{0}.xml",NombreEnvio)), UplxXmlData);
+                    File.WriteAllBytes(Path.Combine(rutaDestinoCDR, string.Format("R-{0}.xml",NombreEnvio)), CdrXmlData);
                 }
                 catch(FaultException<string> ex){
                     Console.WriteLine("FaultException: " + ex.GetType().Name + " - " + ex.Message);
