@@ -82,8 +82,8 @@ namespace EnvioCPE {
 
             var bind = new BasicHttpBinding(BasicHttpSecurityMode.TransportWithMessageCredential);
             System.Net.ServicePointManager.ServerCertificateValidationCallback = (senderX, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
-            bind.OpenTimeout = new TimeSpan(0, (int)Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
-            bind.SendTimeout = new TimeSpan(0, (int)Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
+            bind.OpenTimeout = new TimeSpan(0, Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
+            bind.SendTimeout = new TimeSpan(0, Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
 
             bind.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
             bind.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
@@ -126,8 +126,8 @@ namespace EnvioCPE {
            
             var bind = new BasicHttpBinding(BasicHttpSecurityMode.TransportWithMessageCredential);
             System.Net.ServicePointManager.ServerCertificateValidationCallback = (senderX, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
-            bind.OpenTimeout = new TimeSpan(0, (int)Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
-            bind.SendTimeout = new TimeSpan(0, (int)Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
+            bind.OpenTimeout = new TimeSpan(0, Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
+            bind.SendTimeout = new TimeSpan(0, Convert.ToInt16(System.Configuration.ConfigurationManager.AppSettings["MinutosEspera"]), 0);
             bind.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
             bind.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
             var endpoint = new EndpointAddress(lsSunatUrl);
