@@ -88,9 +88,7 @@ namespace EnvioCPE {
             bind.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
             bind.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
             var endpoint = new EndpointAddress(lsSunatUrl.Trim());
-            EnvioCPE.WsPer_Ret.billServiceClient client = null;
-
-            client = new EnvioCPE.WsPer_Ret.billServiceClient(bind, endpoint);
+            var client = new EnvioCPE.WsPer_Ret.billServiceClient(bind, endpoint);
             client.ClientCredentials.UserName.UserName = lsUsuarioSunat.Trim();
             client.ClientCredentials.UserName.Password = lsPasswordSunat;
 
@@ -103,9 +101,7 @@ namespace EnvioCPE {
             string xml = string.Empty;
                 
             var zip = Util.crearZip(XmlEnvio, lsnombreFile + ".xml");
-            byte[] content = null;
-            content=client.sendBill(lsnombreFile + ".zip", zip, "");
-            return content;
+            return client.sendBill(lsnombreFile + ".zip", zip, "");
         }
     }
     public class ProxyOSE{
@@ -131,8 +127,7 @@ namespace EnvioCPE {
             bind.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
             bind.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
             var endpoint = new EndpointAddress(lsSunatUrl);
-            EnvioCPE.WsOSE.IbillServiceClient client = null;
-            client = new EnvioCPE.WsOSE.IbillServiceClient(bind, endpoint);
+            var client = new EnvioCPE.WsOSE.IbillServiceClient(bind, endpoint);
             client.ClientCredentials.UserName.UserName = lsUsuarioSunat;
             client.ClientCredentials.UserName.Password = lsPasswordSunat;
             var elements = client.Endpoint.Binding.CreateBindingElements();
@@ -143,8 +138,7 @@ namespace EnvioCPE {
             string xml = string.Empty;                
             var zip = Util.crearZip(XmlEnvio, lsnombreFile + ".xml");
             System.Console.WriteLine("CPE: "+lsnombreFile);
-            byte[] content=null;
-            content =client.sendBill(lsnombreFile + ".zip", zip);
+            byte[] content = client.sendBill(lsnombreFile + ".zip", zip);
 
             System.Console.WriteLine("Termino de Generar el UPLSTAT");
             return content;
