@@ -44,11 +44,11 @@ namespace EnvioCPE.Tests {
         }
     }
 
-    public class TrabajosTests : IClassFixture<Servidor>, IDisposable {
+    public class EnvioCPETests : IClassFixture<Servidor>, IDisposable {
         readonly Servidor servidor;
         readonly string carpeta = Directory.CreateTempSubdirectory("EnvioCPE").FullName;
 
-        public TrabajosTests(Servidor servidor) {
+        public EnvioCPETests(Servidor servidor) {
             this.servidor = servidor;
         }
 
